@@ -1,0 +1,115 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DudesonController : MonoBehaviour {
+	public GUISkin theme;
+	/// <summary>
+	/// Needs at least two entries; the milestones index 0 and 1.
+	/// </summary>
+	public Material[] positionMaterials;
+	/// <summary>
+	/// Needs at least two entries, since Random.Range(0, 2) with integers returns 0 or 1.
+	/// </summary>
+	public Material[] collisionMaterials;
+	private float distance;
+	private float oldXPosition;
+	private float difference;
+	//this is for getting the highscores
+	private string player;
+
+	public void Start () {
+		//sss it appears to be rotated properly from the start
+		transform.Rotate(0,0,270);
+		//set the main camera to false and the dudeson camera to true so it follows the current object
+		GameObject.FindGameObjectWithTag("MainCamera").active = false;
+		GameObject.FindGameObjectWithTag("DudesonCamera").active = true;
+		//find the oldXposition and difference for the first loop in the game
+		distance = distance - transform.position.x;
+		difference = 0;
+		//find who the original player was
+		player = PlayerPrefs.GetString("Player");
+	}
+
+	public void FixedUpdate () {
+		//set the xposition of the maincamera to the xposition of the dudeson object
+		Vector3 cameraPosition = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position;
+		cameraPosition.x = transform.position.x;
+		GameObject.FindGameObjectWithTag("DudesonCamera").transform.position = cameraPosition;
+		//also set the height of the camera so it's following the dudeson but not too close
+		cameraPosition = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position;
+		cameraPosition.y = transform.position.y + 7.5f;
+		GameObject.FindGameObjectWithTag("DudesonCamera").transform.position = cameraPosition;
+
+		//find the difference between the current xposition and the last one
+		difference = transform.position.x - oldXPosition;
+		//add this amount of metres onto the distance travelled
+		distance += difference;
+		//set the current xposition to what to the last xposition for the next loop
+		oldXPosition = transform.position.x;
+		
+		//these are power up materials that change depending on how far you have travelled in the game
+		//so the first power up after 20 metres, the second at 50 metres etc
+		if((int)distance == 20){
+			//change the colour of the object
+			renderer.material = positionMaterials[0];
+		}
+		if((int)distance == 50){
+			//change the colour of the object
+			renderer.material = positionMaterials[1];
+		}
+	}
+
+	//when the object is no longer visible, destroy it
+	public void OnBecameInvisible(){
+		Destroy(gameObject);
+	}
+
+	public void OnCollisionEnter(Collision otherObject){
+		if(otherObject.gameObject.tag == "Floor"){
+			//lower the friction of the sphere
+			transform.collider.material.bounciness -= 0.1f;
+			transform.rigidbody.angularDrag += 0.8f;
+			//change the colour of the sphere
+			transform.renderer.material = collisionMaterials[Random.Range(0, 2)];
+		}
+		if(otherObject.gameObject.tag == "Obstacle"){
+			//make the object take on the trajectory of the obstacle it hits
+			transform.transform.rigidbody.isKinematic = true;
+		}
+	}
+
+	public void OnGUI(){
+		GUI.skin = theme;
+		//show the distance travelled in a readable format
+		//find the location of the DudesonCamera to find where the 
+		//Text will appear on the screen
+		float xPos;
+		float yPos;
+		xPos = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position.x;
+		yPos = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position.y; 
+		// The label uses world camera coordinates as screen pixels, so its place on screen shifts
+		// as the camera travels.
+		GUI.Label(new Rect(xPos + 375, yPos + 550, 300, 50), "Distance travelled: " + (int)distance + "m");
+	}
+
+	//for saving the highscores
+	public void saveScore(){
+		//get an array to manipulate the scores
+		UnityScript.Lang.Array scores = new UnityScript.Lang.Array();
+		//put the current highscores into the array
+		for(int counter = 0; counter < 5; counter++){
+			scores[counter] = PlayerPrefs.GetInt("score" + counter);
+		}
+		//push the distance into the array
+		scores.Push((int)distance);
+		//sort and reverse the array
+		scores.Sort();
+		scores.Reverse();
+		//output the array
+		for(int counter = 0; counter < 5; counter++){
+			print(scores[counter]);
+			PlayerPrefs.SetInt("score" + counter, (int)scores[counter]);
+		}
+	}
+
+}
