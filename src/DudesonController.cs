@@ -59,8 +59,9 @@ public class DudesonController : MonoBehaviour {
 		}
 	}
 
-	//when the object is no longer visible, destroy it
+	//when the object is no longer visible, save the score and destroy it
 	public void OnBecameInvisible(){
+		saveScore();
 		Destroy(gameObject);
 	}
 

@@ -25,6 +25,7 @@ public class HighScoresController : UnityEngine.MonoBehaviour
         if (true == UnityEngine.PlayerPrefs.HasKey("score0"))
         {
             for (i = 0; i < 5; i++) scores[i] = UnityEngine.PlayerPrefs.GetInt("score" + i);
+            for (i = 0; i < 5; i++) UnityEngine.GUI.Label(new UnityEngine.Rect(rectX - 75F, rectY - 100F + i * 40F, 150F, 30F), (i + 1) + ". " + scores[i] + "m");
         }
         else
         {

@@ -3,8 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public class MainMenuController : MonoBehaviour {
 	/// <summary>
-	/// Caps at 25 characters via the TextField limit; the entered name is never written to
-	/// PlayerPrefs here.
+	/// Caps at 25 characters via the TextField limit; the entered name is stored in PlayerPrefs
+	/// "Player", where the level reads it.
 	/// </summary>
 	public string username = "Enter Username";
 	public GUISkin theme;
@@ -20,6 +20,7 @@ public class MainMenuController : MonoBehaviour {
 
 		GUI.Label(new Rect(xPos - 250, yPos -150, 500, 50), "Welcome to Extreme Dudesons! Please enter your username and choose a difficulty");
 		username = GUI.TextField(new Rect(xPos - 100, yPos -50, 200, 20), username, 25);
+		PlayerPrefs.SetString("Player", username);
 
 		//if the button is pressed then load the next level
 		if (GUI.Button(new Rect(xPos - 275 , yPos + 75, 150, 150), "Easy")) {
