@@ -59,7 +59,7 @@ static class Program {
 	}
 
 	static GameObject View(string tag) {
-		GameObject view = Thing(tag, 0, 0, null);
+		GameObject view = Thing(tag, 1, 1, null);
 		view.transform.position = new Vector3(0, 0, -10);
 		view.AddComponent<Camera>().orthographicSize = 10;
 		return view;
