@@ -87,7 +87,7 @@ namespace UnityEngine {
 			Send("Update");
 			foreach (Invoke call in invokes.ToList()) {
 				// Due by the middle of this frame, so float steps never slip a call to the next one.
-				if (call.due > time + Time.deltaTime / 2 || !Live().Contains(call.target.gameObject)) continue;
+				if (call.due > time + Time.deltaTime / 2 || !Running(call.target.gameObject)) continue;
 				call.due += call.rate;
 				call.target.Receive(call.method);
 			}
@@ -100,9 +100,12 @@ namespace UnityEngine {
 
 		static List<GameObject> Live() => objects.Where(o => o.active).ToList();
 
+		/// <summary>Still active and in the scene, after what the calls so far in this frame did.</summary>
+		static bool Running(GameObject o) => o.active && objects.Contains(o);
+
 		static void Send(string message) {
 			foreach (GameObject o in Live())
-				if (o.active && objects.Contains(o)) o.Send(message);
+				if (Running(o)) o.Send(message);
 		}
 
 		/// <summary>Bodies that are not kinematic fall and move; boxes that begin to overlap collide,
@@ -112,7 +115,9 @@ namespace UnityEngine {
 			foreach (Rigidbody body in Live().Select(o => o.rigidbody).Where(b => b != null && !b.isKinematic)) {
 				body.velocity.y -= 9.81f * step;
 				Transform place = body.transform;
-				place.position = new Vector3(place.position.x + body.velocity.x * step, place.position.y + body.velocity.y * step, place.position.z + body.velocity.z * step);
+				place.position.x += body.velocity.x * step;
+				place.position.y += body.velocity.y * step;
+				place.position.z += body.velocity.z * step;
 			}
 			List<Collider> colliders = Live().Select(o => o.GetComponent<Collider>()).Where(c => c != null).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
