@@ -15,12 +15,10 @@ public class CannonBarrelRotatorController : MonoBehaviour {
 
 		//if it's not above the upper angle spin the object
 		if(transform.localEulerAngles.z <= 70){
-			// When the angle is inside both limits the rotation is applied twice, so aiming turns
-			// at double speed there.
 			transform.Rotate(0, 0, amountOfRotation);
 		}
 		//if it's not below the lower angle spin the object
-		if(transform.localEulerAngles.z >= 2){
+		else if(transform.localEulerAngles.z >= 2){
 			transform.Rotate(0, 0, amountOfRotation);
 		}
 

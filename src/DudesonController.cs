@@ -48,12 +48,13 @@ public class DudesonController : MonoBehaviour {
 		oldXPosition = transform.position.x;
 		
 		//these are power up materials that change depending on how far you have travelled in the game
-		//so the first power up after 20 metres, the second at 50 metres etc
-		if((int)distance == 20){
+		//so the first power up after 20 metres, the second at 50 metres etc,
+		//also when one physics step goes past the milestone
+		if((int)distance == 20 || (distance > 20 && distance - difference < 20)){
 			//change the colour of the object
 			renderer.material = positionMaterials[0];
 		}
-		if((int)distance == 50){
+		if((int)distance == 50 || (distance > 50 && distance - difference < 50)){
 			//change the colour of the object
 			renderer.material = positionMaterials[1];
 		}
@@ -81,16 +82,9 @@ public class DudesonController : MonoBehaviour {
 
 	public void OnGUI(){
 		GUI.skin = theme;
-		//show the distance travelled in a readable format
-		//find the location of the DudesonCamera to find where the 
-		//Text will appear on the screen
-		float xPos;
-		float yPos;
-		xPos = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position.x;
-		yPos = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position.y; 
-		// The label uses world camera coordinates as screen pixels, so its place on screen shifts
-		// as the camera travels.
-		GUI.Label(new Rect(xPos + 375, yPos + 550, 300, 50), "Distance travelled: " + (int)distance + "m");
+		//show the distance travelled in a readable format, at a fixed place
+		//on the screen so it stays in view while the DudesonCamera follows
+		GUI.Label(new Rect(375, 550, 300, 50), "Distance travelled: " + (int)distance + "m");
 	}
 
 	//for saving the highscores

@@ -33,13 +33,14 @@ public class FirstSlabController : MonoBehaviour {
 		rotation.y = 0;
 		transform.rotation = rotation;
 		//if dudeson touches the slab, this force will make the slab bring the object back up
-		transform.rigidbody.AddRelativeForce(Vector3.back * (amountOfForce * 50000 * 2));
+		transform.rigidbody.AddRelativeForce(Vector3.up * (amountOfForce * 50000 * 2));
+		//the bounce is one push, so the force goes back to 0 until the next hit
+		amountOfForce = 0;
 	}
 
 	public void OnCollisionEnter(Collision otherObject){
 		//if the two objects collide, change the amount of force so the object bounces off the slab
 		if(otherObject.gameObject.tag == "Dudeson"){
-			// Once set, this force never resets, and any later hits by Dudeson set it again.
 			amountOfForce = 90;
 			//make the dudeson object change it's trajectory
 			GameObject.FindGameObjectWithTag("Dudeson").rigidbody.isKinematic = true;

@@ -66,12 +66,8 @@ public class ObstaclesGenerator : MonoBehaviour {
 
 	public void OnGUI(){
 		GUI.skin = theme;
-		//display the number of obsticales onto the screen found 
-		//from the main camera so it is always present
-		float xPos;
-		float yPos;
-		xPos = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position.x;
-		yPos = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position.y; 
-		GUI.Label(new Rect(xPos + 375, yPos + 575, 300, 50), "Number of obstacles: " + numberOfObstacles);
+		//display the number of obsticales at a fixed place on the screen
+		//so it is always present
+		GUI.Label(new Rect(375, 575, 300, 50), "Number of obstacles: " + numberOfObstacles);
 	}
 }

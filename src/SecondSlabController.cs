@@ -33,7 +33,9 @@ public class SecondSlabController : MonoBehaviour {
 		transform.rotation = rotation;
 		//if there is a collision between the two, add this force to pop the
 		//plane back upwards
-		transform.rigidbody.AddRelativeForce(Vector3.back * (amountOfForce * 50000 * 2));
+		transform.rigidbody.AddRelativeForce(Vector3.up * (amountOfForce * 50000 * 2));
+		//the bounce is one push, so the force goes back to 0 until the next collision
+		amountOfForce = 0;
 	}
 
 	public void OnCollisionEnter(Collision otherObject){

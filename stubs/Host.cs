@@ -14,24 +14,31 @@ namespace UnityEngine {
 		public static float GetAxis(string name) => axes.TryGetValue(name, out float value) ? value : 0;
 	}
 
-	/// <summary>Draws into <see cref="drawn"/>, the texts that the last OnGUI pass put on screen. The host
-	/// sets the text typed into a field and the button clicked, for one frame.</summary>
+	/// <summary>Draws into <see cref="drawn"/>, the texts that the last OnGUI pass put on screen, and
+	/// <see cref="places"/>, where each went in screen pixels. The host sets the text typed into a field
+	/// and the button clicked, for one frame.</summary>
 	public static class GUI {
 		public static GUISkin skin;
 		public static string typed, clicked;
 		public static readonly List<string> drawn = new List<string>();
+		public static readonly List<Rect> places = new List<Rect>();
 
-		public static void Label(Rect position, string text) => drawn.Add(text);
+		static void Draw(Rect position, string text) {
+			drawn.Add(text);
+			places.Add(position);
+		}
+
+		public static void Label(Rect position, string text) => Draw(position, text);
 
 		public static string TextField(Rect position, string text, int maxLength) {
 			text = typed ?? text;
 			if (text.Length > maxLength) text = text.Substring(0, maxLength);
-			drawn.Add(text);
+			Draw(position, text);
 			return text;
 		}
 
 		public static bool Button(Rect position, string text) {
-			drawn.Add(text);
+			Draw(position, text);
 			return clicked == text;
 		}
 	}
@@ -92,6 +99,7 @@ namespace UnityEngine {
 				call.target.Receive(call.method);
 			}
 			GUI.drawn.Clear();
+			GUI.places.Clear();
 			Send("OnGUI");
 			Input.released.Clear();
 			GUI.typed = GUI.clicked = null;

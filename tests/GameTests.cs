@@ -84,8 +84,8 @@ public class GameTests {
 		Assert.Equal(10.1f, barrel.localEulerAngles.z, 3);
 		Input.axes["Vertical"] = 1;
 		Scene.Frame();
-		// 0.3 degrees a frame, applied twice inside both limits
-		Assert.Equal(10.7f, barrel.localEulerAngles.z, 3);
+		// 15 degrees a second, 0.3 a frame
+		Assert.Equal(10.4f, barrel.localEulerAngles.z, 3);
 	}
 
 	[Fact]
@@ -93,10 +93,10 @@ public class GameTests {
 		Transform barrel = new GameObject().transform;
 		barrel.gameObject.AddComponent<CannonBarrelRotatorController>();
 		Input.axes["Vertical"] = 1;
-		Frames(200);
+		Frames(300);
 		Assert.Equal(70, barrel.localEulerAngles.z, 3);
 		Input.axes["Vertical"] = -1;
-		Frames(200);
+		Frames(300);
 		Assert.Equal(2, barrel.localEulerAngles.z, 3);
 	}
 
@@ -167,11 +167,13 @@ public class GameTests {
 		ball.rigidbody.isKinematic = true;
 		Scene.Frame();
 		Assert.Null(GameObject.FindGameObjectWithTag("MainCamera"));
+		Rect label = GUI.places[0];
 		ball.transform.position = new Vector3(12.5f, -7, 0);
 		Scene.Frame();
 		Vector3 eye = GameObject.FindGameObjectWithTag("DudesonCamera").transform.position;
 		Assert.Equal((12.5f, 0.5f), (eye.x, eye.y));
 		Assert.Equal("Distance travelled: 12m", GUI.drawn[0]);
+		Assert.Equal(label, GUI.places[0]);
 		ball.transform.position = new Vector3(12.5f, -8, 0);
 		Scene.Frame();
 		Assert.Equal(-0.1f, ball.collider.material.bounciness, 5);
@@ -180,7 +182,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void FirstPositionMaterialComesAt20Metres() {
+	public void PositionMaterialsComeAt20And50MetresEvenWhenAStepPassesThem() {
 		Cameras();
 		DudesonController ball = Dudeson(0, 0);
 		ball.rigidbody.isKinematic = true;
@@ -191,6 +193,11 @@ public class GameTests {
 		ball.transform.position.x = 20.5f;
 		Scene.Frame();
 		Assert.Equal("silver", ball.renderer.material.name);
+		ball.transform.position.x = 49.5f;
+		Scene.Frame();
+		ball.transform.position.x = 51.5f;
+		Scene.Frame();
+		Assert.Equal("gold", ball.renderer.material.name);
 	}
 
 	[Fact]
@@ -264,13 +271,17 @@ public class GameTests {
 		Assert.InRange(place.x, left + 41 - 0.001f, left + 60 + 0.001f);
 		Assert.Equal(bottom + 3, place.y, 3);
 		Assert.Equal("Number of obstacles: 1", GUI.drawn[0]);
+		Rect label = GUI.places[0];
+		GameObject.FindGameObjectWithTag("DudesonCamera").transform.position = new Vector3(100, 20, -10);
+		Scene.Frame();
+		Assert.Equal(label, GUI.places[0]);
 		// 100 s more: 1000 chances of one in five, 200 expected, 12.6 either way
 		Frames(5000);
 		Assert.InRange(int.Parse(GUI.drawn[0].Split(": ")[1]), 150, 250);
 	}
 
 	[Fact]
-	public void FirstSlabStopsTheDudesonAndTheSecondLetsItGo() {
+	public void FirstSlabStopsTheDudesonAndTheSecondLetsItGoAndEachHitBouncesASlabOnce() {
 		Cameras();
 		GameObject first = Body("FirstSlab", 0, 0), second = Body("Untagged", 0, 0);
 		first.AddComponent<FirstSlabController>();
@@ -280,12 +291,18 @@ public class GameTests {
 		Vector3 a = first.transform.position, b = second.transform.position;
 		Assert.Equal((left + 20, bottom + 6, 1f), (a.x, a.y, a.z));
 		Assert.Equal((left + 30, bottom + 6, 1f), (b.x, b.y, b.z));
+		first.rigidbody.isKinematic = second.rigidbody.isKinematic = false;
+		first.rigidbody.mass = second.rigidbody.mass = 90000;
 		DudesonController ball = Dudeson(a.x, a.y);
 		Scene.Frame();
 		Assert.True(ball.rigidbody.isKinematic);
 		first.transform.position = b;
 		Scene.Frame();
 		Assert.False(ball.rigidbody.isKinematic);
+		// one push of 2 m/s up each, less what gravity took since
+		Scene.Frame();
+		Assert.InRange(first.rigidbody.velocity.y, 1, 2);
+		Assert.InRange(second.rigidbody.velocity.y, 1, 2);
 	}
 
 	[Fact]
